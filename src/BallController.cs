@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BallController : MonoBehaviour
+{
+    public Collider myCollider;
+}

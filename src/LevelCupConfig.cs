@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class LevelCupConfig
+{
+    public int score;
+    public string icon;
+}

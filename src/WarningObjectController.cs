@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WarningObjectController : MonoBehaviour
+{
+    public RProject.Warning warning;
+}
