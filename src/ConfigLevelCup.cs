@@ -5,17 +5,18 @@ public class ConfigLevelCup
 {
     public LevelCupConfig[] levels;
 
-    /// <summary>The icon of the highest cup level whose score the given score reaches.</summary>
+    /// <summary>The icon of the highest cup level whose score the given score reaches; the levels
+    /// are listed in ascending order of score.</summary>
     public string GetIconCup(int score)
     {
-        LevelCupConfig best = null;
+        string icon = string.Empty;
         foreach (LevelCupConfig item in levels)
         {
-            if (score >= item.score && (best == null || item.score > best.score))
+            if (score >= item.score)
             {
-                best = item;
+                icon = item.icon;
             }
         }
-        return best == null ? string.Empty : best.icon;
+        return icon;
     }
 }

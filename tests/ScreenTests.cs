@@ -135,7 +135,7 @@ public class ScreenTests : SceneTest
     [Fact]
     public void PauseResumeAndExitKeepingTheBestScore()
     {
-        PlayRound(3);
+        PlayRound(25);
         Escape();
         Assert.Equal(GameStatus.Pause, Game.currentStatus);
         Assert.Equal("Quit game", Text("Title1"));
@@ -151,14 +151,15 @@ public class ScreenTests : SceneTest
         Assert.Equal(AllStatus.ButtonExitRound, Game.allStatus);
         Assert.Equal(0, Game.GetAmountActiveBoot(ItemType.Shield));
         Assert.Equal(1, Game.GetAmountInvenBoot(ItemType.Shield));
-        Assert.Equal("3", Text("Best"));
+        Assert.Equal("25", Text("Best"));
+        Assert.Equal("CupSilver", Sprite("Cup"));
         Assert.Null(Find("NoticeGui"));
 
         PlayRound(2);
         Escape();
         Click("Apply");
         Assert.Equal(GameStatus.Menu, Game.currentStatus);
-        Assert.Equal("3", Text("Best"));
+        Assert.Equal("25", Text("Best"));
     }
 
     void PlayRound(int score)
