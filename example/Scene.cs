@@ -21,10 +21,16 @@ public static class Scene
         Engine.LoadScene(Build);
     }
 
+    /// <summary>The newest active object of that name, or null.</summary>
+    public static GameObject Find(string name)
+    {
+        return Engine.objects.LastOrDefault(item => item.name == name && item.activeInHierarchy);
+    }
+
     /// <summary>Selects the active object of that name and sends it OnClick; false when there is none.</summary>
     public static bool Click(string name)
     {
-        GameObject go = Engine.objects.LastOrDefault(item => item.name == name && item.activeInHierarchy);
+        GameObject go = Find(name);
         if (go == null)
         {
             return false;

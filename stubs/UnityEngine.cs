@@ -81,7 +81,6 @@ namespace UnityEngine
         public bool active
         {
             get { return activeSelf; }
-            set { activeSelf = value; }
         }
 
         public bool activeInHierarchy
@@ -255,7 +254,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Behaviours()
         {
-            return objects.ToList().SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
+            return objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
         }
 
         static bool Runs(MonoBehaviour behaviour)
@@ -307,11 +306,6 @@ namespace UnityEngine
         public static Vector3 Cross(Vector3 a, Vector3 b)
         {
             return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
         }
     }
 

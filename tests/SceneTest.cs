@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -39,10 +38,9 @@ public abstract class SceneTest
         Engine.Frame();
     }
 
-    /// <summary>The active object of that name, or null.</summary>
     protected static GameObject Find(string name)
     {
-        return Engine.objects.LastOrDefault(item => item.name == name && item.activeInHierarchy);
+        return Scene.Find(name);
     }
 
     protected static string Text(string name)

@@ -36,6 +36,8 @@ public class ScreenTests : SceneTest
         Assert.NotNull(Find("SettingScreen"));
 
         Click("Back");
+        Assert.Equal(GameStatus.Menu, Game.currentStatus);
+        Assert.Null(Find("SettingScreen"));
         Click("Play");
         Assert.Equal(GameStatus.BoostShop, Game.currentStatus);
         Assert.Null(Find("Menu"));
@@ -45,12 +47,6 @@ public class ScreenTests : SceneTest
     [Fact]
     public void SettingBackReturnsWhereItCameFrom()
     {
-        Click("Setting");
-        Click("Back");
-        Assert.Equal(GameStatus.Menu, Game.currentStatus);
-        Assert.Null(Find("SettingScreen"));
-        Assert.NotNull(Find("Menu"));
-
         Click("Play");
         Click("Play");
         Escape();
