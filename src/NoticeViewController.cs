@@ -71,33 +71,32 @@ public class NoticeViewController : SingletonMono<NoticeViewController>
     private void CancelClick()
     {
         Debug.Log("CancelClick");
+        Hide();
         if (NoAction != null)
         {
             NoAction();
         }
-        Hide();
     }
 
     private void ApplyClick()
     {
         Debug.Log("ApplyClick");
-        // The callback runs before Hide, so a callback that shows a new dialog is hidden straight
-        // away.
+        // Hide runs before the callback, so a callback may show a new dialog.
+        Hide();
         if (YesAction != null)
         {
             YesAction();
         }
-        Hide();
     }
 
     private void OkClick()
     {
         Debug.Log("OkClick");
+        Hide();
         if (YesAction != null)
         {
             YesAction();
         }
-        Hide();
     }
 
 }

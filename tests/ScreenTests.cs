@@ -192,6 +192,13 @@ public class ScreenTests : SceneTest
         Game.SetStatus(GameStatus.Menu);
         Assert.Null(Find("NoticeGui"));
         Assert.Equal((2, 1), (yes, no));
+
+        foreach (string button in new[] { "Apply", "Ok", "Cancel" })
+        {
+            NoticeViewController.instance.ShowMe(RMessageType.Question, "First", "", () => show(), () => show());
+            Click(button);
+            Assert.Equal("Title", Text("Title1"));
+        }
     }
 
     [Fact]
