@@ -195,7 +195,7 @@ public class ScreenTests : SceneTest
 
         foreach (string button in new[] { "Apply", "Ok", "Cancel" })
         {
-            NoticeViewController.instance.ShowMe(RMessageType.Question, "First", "", () => show(), () => show());
+            NoticeViewController.instance.ShowMe(RMessageType.Question, "First", "", show, show);
             Click(button);
             Assert.Equal("Title", Text("Title1"));
         }
