@@ -180,11 +180,11 @@ public class MainUIController : MonoBehaviour
     /// </summary>
     public void PlayerPlusScore(RProject.EnemyDetectScore currentEnemyDetectScore, RProject.GameScoreStatus scoreStatus, RProject.ItemType itemBoot)
     {
-        Dictionary<RProject.EnemyDetectScore, int> dicocon = GameManager.instance.dicScoreDefine;
+        Dictionary<RProject.EnemyDetectScore, int> dicScoreDefine = GameManager.instance.dicScoreDefine;
         int currCoeff = 1;
-        if (dicocon.ContainsKey(currentEnemyDetectScore))
+        if (dicScoreDefine.ContainsKey(currentEnemyDetectScore))
         {
-            currCoeff = dicocon[currentEnemyDetectScore];
+            currCoeff = dicScoreDefine[currentEnemyDetectScore];
         }
 
         //for boost
@@ -326,7 +326,7 @@ public class MainUIController : MonoBehaviour
         Vector2 point1 = new Vector2(listPosition[0].x, listPosition[0].y);
         Vector2 point2 = new Vector2(listPosition[listPosition.Count - 1].x, listPosition[listPosition.Count - 1].y);
         Vector2 height = new Vector2();
-        int goboo = 0;
+        int sideVote = 0;
         // A majority vote of which side of the chord the points lie on sets the sign; points on
         // the chord count as right, and a tie counts as left.
         for (int i = 0; i < listPosition.Count; i++)
@@ -334,11 +334,11 @@ public class MainUIController : MonoBehaviour
             Vector2 point = new Vector2(listPosition[i].x, listPosition[i].y);
             if (isLeft(point1, point2, point))
             {
-                goboo = goboo + 1;
+                sideVote = sideVote + 1;
             }
             else
             {
-                goboo = goboo - 1;
+                sideVote = sideVote - 1;
             }
         }
 
@@ -349,7 +349,7 @@ public class MainUIController : MonoBehaviour
         float heighttempa = Vector3.Cross(u, listPosition[index] - listPosition[0]).magnitude / 24000f;
         height.y = heighttempa;
         height.x = 1f / 3f;
-        if (goboo >= 0)
+        if (sideVote >= 0)
         {
             // Points mostly on the left, or a tie, give a negative height; mostly right gives a
             // positive one.
@@ -367,7 +367,7 @@ public class MainUIController : MonoBehaviour
         float heighttemp = Vector3.Cross(u, listPosition[index] - listPosition[0]).magnitude / 24000f;
         height.y = heighttemp;
         height.x = 2f / 3f;
-        if (goboo >= 0)
+        if (sideVote >= 0)
         {
             height.y = -Math.Abs(height.y);
         }
