@@ -322,7 +322,6 @@ public class MainUIController : MonoBehaviour
 
         //Check which side: 1: left; -1: right or left straight line
         Vector3 u = listPosition[listPosition.Count - 1] - listPosition[0];
-        Ray ray = new Ray(listPosition[0], u);
         Vector2 point1 = new Vector2(listPosition[0].x, listPosition[0].y);
         Vector2 point2 = new Vector2(listPosition[listPosition.Count - 1].x, listPosition[listPosition.Count - 1].y);
         Vector2 height = new Vector2();
@@ -346,8 +345,7 @@ public class MainUIController : MonoBehaviour
         int index = listPosition.Count / 4;
         // Cross magnitude equals |u| times the distance from the chord, so the offset also grows
         // with swipe length.
-        float heighttempa = Vector3.Cross(u, listPosition[index] - listPosition[0]).magnitude / 24000f;
-        height.y = heighttempa;
+        height.y = Vector3.Cross(u, listPosition[index] - listPosition[0]).magnitude / 24000f;
         height.x = 1f / 3f;
         if (sideVote >= 0)
         {
@@ -364,8 +362,7 @@ public class MainUIController : MonoBehaviour
 
         //find heigh
         index = listPosition.Count * 2 / 4;
-        float heighttemp = Vector3.Cross(u, listPosition[index] - listPosition[0]).magnitude / 24000f;
-        height.y = heighttemp;
+        height.y = Vector3.Cross(u, listPosition[index] - listPosition[0]).magnitude / 24000f;
         height.x = 2f / 3f;
         if (sideVote >= 0)
         {

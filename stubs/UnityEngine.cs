@@ -325,17 +325,6 @@ namespace UnityEngine
         public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
     }
 
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction;
-        }
-    }
-
     /// <summary>Screen and world differ by the camera's position and the screen centre.</summary>
     public class Camera : Behaviour
     {
