@@ -116,9 +116,9 @@ public class MainUIController : MonoBehaviour
             // Projects the ball's world position through the game camera to screen space, then
             // back through the UI camera, so the marker follows the 3D ball on the overlay. z is
             // zeroed to keep it on the UI plane.
-            Vector3 pos = GameManager.instance.mainCharacterController.cameraController._camera.GetComponent<Camera>().WorldToScreenPoint(GameManager.instance.mainCharacterController.playerController.ballController.myCollider.transform.position);
+            Vector3 pos = GameManager.instance.mainCharacterController.cameraController._camera.WorldToScreenPoint(GameManager.instance.mainCharacterController.playerController.ballController.myCollider.transform.position);
 
-            pos = GuiManager.instance.uICamera.GetComponent<Camera>().ScreenToWorldPoint(pos);
+            pos = GuiManager.instance.uICamera.ScreenToWorldPoint(pos);
             pos.z = 0;
             ball.transform.position = pos;
         }
